@@ -21,6 +21,11 @@ public class MainManager : MonoSingleton<MainManager>
     public int bossMaxHP;
      void Start()
     {
+        // The first menu's MainManager carries its values into GameScene and back.
+        if (GetInstance() == this)
+        {
+            DontDestroyOnLoad(gameObject);
+        }
         SingletonBase<UIManager>.GetInstance().ShowPanel<MainPanel>("MainPanel", E_UI_Layer.Bot);
         // The leaderboard file is loaded when the menu opens.
         SingletonBase<SaveManager>.GetInstance().InitDatas();

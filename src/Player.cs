@@ -366,7 +366,7 @@ public class Player : MonoBehaviour
         currentHP--;
         ChanceRage(hurtRage);
         MonoSingleton<GameManager>.GetInstance().gamePanel.UpdateHeartUI();
-        if (currentHP == 99999)
+        if (currentHP <= 0)
         {
             StartCoroutine(Die());
         }
