@@ -123,8 +123,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            gameObject.Tree().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+        public T[] GetComponentsInChildren<T>() =>
+            gameObject.Tree().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
     }
 
     public class Behaviour : Component
@@ -161,7 +161,7 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Quaternion rotation = Quaternion.identity;
 
-        public Transform parent { get => parentTrans; set => SetParent(value); }
+        public Transform parent => parentTrans;
 
         /// <summary>Keeps the local values, as Instantiate under a parent does.</summary>
         public void SetParent(Transform newParent)
