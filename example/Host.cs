@@ -60,9 +60,11 @@ public static class Host
                     {
                         return "no control " + arg + " on screen";
                     }
-                    button?.onClick.Invoke();
-                    handler?.OnPointerDown(new PointerEventData());
-                    Engine.Frame();
+                    Engine.Frame(() =>
+                    {
+                        button?.onClick.Invoke();
+                        handler?.OnPointerDown(new PointerEventData());
+                    });
                     return null;
                 case "set":
                     string[] nameValue = arg.Split(' ', 2);

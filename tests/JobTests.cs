@@ -190,12 +190,12 @@ public class JobTests : GameTest
         Assert.False(Open("OverPanel"));
         Do("wait 1");
         Assert.True(Open("OverPanel"));
-        Do("click btn_ReStart");
+        Do("click btn_ReStart", "wait 0.02");
         Assert.Equal(3, Player.currentHP);
         Assert.False(Open("OverPanel"));
         Player.currentHP = 1;
         Place(new Vector3(32, 0.5f));
-        Do("wait 2.5", "click btn_Quit");
+        Do("wait 2.5", "click btn_Quit", "wait 0.02");
         Assert.Equal("MainScene", SceneManager.GetActiveScene().name);
         Assert.True(Shown("btn_Start") && !Open("GamePanel") && !Open("JoyStickPanel"));
     }
@@ -310,13 +310,13 @@ public class JobTests : GameTest
     {
         StartGame();
         WinNow();
-        Do("click btn_ReStart");
+        Do("click btn_ReStart", "wait 0.02");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Open("WinPanel"));
         Assert.Equal(10, Boss.currentHP);
         Assert.Equal(0, GameManager.GetInstance().score);
         WinNow();
-        Do("click btn_Quit");
+        Do("click btn_Quit", "wait 0.02");
         Assert.Equal("MainScene", SceneManager.GetActiveScene().name);
         Assert.True(Shown("btn_Start") && !Open("GamePanel") && !Open("JoyStickPanel"));
     }
