@@ -19,11 +19,12 @@ public abstract class ThrowItem : MonoBehaviour, IReusable
         rb = GetComponent<Rigidbody2D>();
     }
     /// <summary>
-    /// Pooled objects keep their old state, so rotation and lifetime are reset on every reuse.
+    /// Pooled objects keep their old state, so rotation, velocity and lifetime are reset on every reuse.
     /// </summary>
     public void OnSpawn()
     {
         transform.rotation = Quaternion.Euler(Vector3.zero);
+        rb.velocity = Vector2.zero;
         destroyTimer = 0;
     }
 
