@@ -196,7 +196,7 @@ public class Boss : MonoBehaviour, IBeHurt
             if (isDie)
                 yield break;
             GameObject past = MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("batManDash", this.transform.position);
-            past.GetComponent<BatManDash>().Init(sr.flipX);
+            past.GetComponent<BatManDash>().Init(transform.localScale.x < 0);
             creatNum--;
             yield return new WaitForSeconds(0.05f);
         }
