@@ -434,6 +434,7 @@ public class Player : MonoBehaviour
         {
             Debug.Log("变身");
             rage = 0;
+            MonoSingleton<GameManager>.GetInstance().gamePanel.UpdatePlayerRage();
             playerAnimTrans.gameObject.SetActive(false);
             JokerAnimTrans.gameObject.SetActive(true);
             anim = JokerAnimTrans.GetComponent<Animator>();
