@@ -50,7 +50,7 @@ public class Boss : MonoBehaviour, IBeHurt
     public ChaseState_Boss chaseState = new ChaseState_Boss();
     public IdleState_Boss idleState = new IdleState_Boss();
     public AttackState_Boss attackState = new AttackState_Boss();
-    public SkillkState_Boss skillState = new SkillkState_Boss();
+    public SkillState_Boss skillState = new SkillState_Boss();
     public DartState_Boss dartState = new DartState_Boss();
     public DieState_Boss dieState = new DieState_Boss();
     public float idleTime = 1f;

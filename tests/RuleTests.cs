@@ -103,7 +103,7 @@ public class RuleTests : GameTest
         Assert.IsType<ChaseState_Boss>(Boss.currentState);
         Place(Boss.transform.position - new Vector3(3, 0.5f));
         Do("wait 0.02");
-        Assert.True(Boss.currentState is AttackState_Boss || Boss.currentState is SkillkState_Boss);
+        Assert.True(Boss.currentState is AttackState_Boss || Boss.currentState is SkillState_Boss);
         Place(new Vector3(0, 0.5f));
         Do("wait 2.2");
         Assert.IsType<ChaseState_Boss>(Boss.currentState);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SkillkState_Boss : BossStateBase
+public class SkillState_Boss : BossStateBase
 {
     private float exitSkillTime = 1;
     private float exitSkillTimer = 0f;
