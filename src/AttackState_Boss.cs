@@ -13,7 +13,7 @@ public class AttackState_Boss : BossStateBase
         boss.anim.SetTrigger("Attack");
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         stateinfo = boss.anim.GetCurrentAnimatorStateInfo(0);
         // Waits until the "Attack" clip has played through once (normalizedTime >= 1), then

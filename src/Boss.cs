@@ -134,7 +134,7 @@ public class Boss : MonoBehaviour, IBeHurt
     {
         if (isDie)
             return;
-        currentState.Onupdate(this);
+        currentState.OnUpdate(this);
     }
     /// <summary>
     /// 获取巡逻状态的下一个目标点

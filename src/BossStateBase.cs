@@ -10,7 +10,7 @@ public abstract class BossStateBase
     //进入该状态传参为该敌人
     public abstract void EnterState(Boss boss);
     //每帧更新该状态
-    public abstract void Onupdate(Boss boss);
+    public abstract void OnUpdate(Boss boss);
     //结束该状态
     public abstract void EndState(Boss boss);
 }

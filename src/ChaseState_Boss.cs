@@ -15,7 +15,7 @@ public class ChaseState_Boss : BossStateBase
         boss.speed = 350;
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         // Keeps the boss's own y and z, so only horizontal distance counts for the range checks
         // below.

@@ -11,7 +11,7 @@ public class DartState_Boss : BossStateBase
         boss.anim.SetTrigger("Dart");
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         stateinfo = boss.anim.GetCurrentAnimatorStateInfo(0);
         // Same exit rule as the attack: the "Dart" clip must finish, then 0.5 s more before

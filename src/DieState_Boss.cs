@@ -10,7 +10,7 @@ public class DieState_Boss : BossStateBase
         boss.DoDead();
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         
     }

@@ -55,7 +55,7 @@ public class Enemy : MonoBehaviour, IReusable,IBeHurt
 
     protected void Update()
     {
-        currentState.Onupdate(this);
+        currentState.OnUpdate(this);
     }
 
 

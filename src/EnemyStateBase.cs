@@ -6,6 +6,6 @@
 public abstract class EnemyStateBase
 {
     public abstract void EnterState(Enemy enemy);
-    public abstract void Onupdate(Enemy enemy);
+    public abstract void OnUpdate(Enemy enemy);
     public abstract void EndState(Enemy enemy);
 }

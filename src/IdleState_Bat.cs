@@ -8,7 +8,7 @@ public class IdleState_Bat : EnemyStateBase
     {
     }
 
-    public override void Onupdate(Enemy enemy)
+    public override void OnUpdate(Enemy enemy)
     {
         //计算计时器
         idleTimer += Time.deltaTime;

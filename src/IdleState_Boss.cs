@@ -10,7 +10,7 @@ public class IdleState_Boss : BossStateBase
         boss.anim.SetBool("Idle", true);
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         idleTimer += Time.deltaTime;
         // After idleTime seconds the boss patrols again. SearchPlayer below can still switch to

@@ -8,7 +8,7 @@ public class PatrolState_Bat :EnemyStateBase
         enemy.GetNextPos();
     }
 
-    public override void Onupdate(Enemy enemy)
+    public override void OnUpdate(Enemy enemy)
     {
         //判断并移动
 

@@ -9,7 +9,7 @@ public class PatrolState_Boss : BossStateBase
         Debug.Log("巡逻状态");
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         boss.MoveToTarget();
         Debug.Log(Vector3.Distance(boss.transform.position, boss.targetPos));

@@ -11,7 +11,7 @@ public class SkillState_Boss : BossStateBase
         boss.anim.SetTrigger("Skill");
     }
 
-    public override void Onupdate(Boss boss)
+    public override void OnUpdate(Boss boss)
     {
         stateinfo = boss.anim.GetCurrentAnimatorStateInfo(0);
         // Waits for the "Skill" clip to finish and then 1 s, longer than attack or dart.
