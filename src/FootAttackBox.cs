@@ -23,7 +23,7 @@ public class FootAttackBox : MonoBehaviour
             collision.GetComponentInParent<IBeHurt>().BeHurt();
             //弹起
             rb.velocity = new Vector2(rb.velocity.x, killJumpForce* Time.fixedDeltaTime);
-            MonoSingleton<GameManager>.GetInstance().player.ChanceRage(MonoSingleton<GameManager>.GetInstance().player.attackRage);
+            MonoSingleton<GameManager>.GetInstance().player.ChangeRage(MonoSingleton<GameManager>.GetInstance().player.attackRage);
         }
     }
 

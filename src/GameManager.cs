@@ -83,7 +83,7 @@ public class GameManager : MonoSingleton<GameManager>
     }
 
     //保存位置
-    public void ChanceSavePos(Vector3 newPos)
+    public void ChangeSavePos(Vector3 newPos)
     {
         savePos = newPos;
     }

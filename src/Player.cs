@@ -78,7 +78,7 @@ public class Player : MonoBehaviour
     public Transform JokerAnimTrans;
     public Transform JokerEffectTrans;
     public bool isJoker;
-    public bool isCanChance; //能否变身
+    public bool isCanChange; //能否变身
     public float jokerTime;
     private float jokerTimer;
 
@@ -185,12 +185,12 @@ public class Player : MonoBehaviour
         }
 
         // Passive rage is +1 every addRageTime seconds, so the default of 10 s gives 6 per minute.
-        // ChanceRage ignores it in Joker form.
+        // ChangeRage ignores it in Joker form.
         addRageTimer += Time.deltaTime;
         if(addRageTimer >= addRageTime)
         {
             addRageTimer = 0;
-            ChanceRage(1);
+            ChangeRage(1);
         }
     }
 
@@ -364,7 +364,7 @@ public class Player : MonoBehaviour
     {
         anim.SetTrigger("GetDamage");
         currentHP--;
-        ChanceRage(hurtRage);
+        ChangeRage(hurtRage);
         MonoSingleton<GameManager>.GetInstance().gamePanel.UpdateHeartUI();
         if (currentHP <= 0)
         {
@@ -389,7 +389,7 @@ public class Player : MonoBehaviour
     /// No rage is gained in Joker form. Rage is capped at maxRage, and reaching the cap enables the
     /// transform and shows the Joker button.
     /// </summary>
-    public void ChanceRage(int value)
+    public void ChangeRage(int value)
     {
         if (isJoker)
         {
@@ -400,7 +400,7 @@ public class Player : MonoBehaviour
         if (rage >= maxRage)
         {
             rage = maxRage;
-            isCanChance = true;
+            isCanChange = true;
             JoyStickPanel joy = SingletonBase<UIManager>.GetInstance().GetPanel<JoyStickPanel>("JoyStickPanel");
             joy.ShowJokerButton();
         }
@@ -430,7 +430,7 @@ public class Player : MonoBehaviour
     {
         // Transforming spends all rage. anim is swapped to the Joker animator, so later triggers
         // go to that sprite.
-        if (!isJoker && isCanChance)
+        if (!isJoker && isCanChange)
         {
             Debug.Log("变身");
             rage = 0;
@@ -448,7 +448,7 @@ public class Player : MonoBehaviour
             // One bottle is thrown immediately on transforming.
             Attack();
 
-            isCanChance = false;
+            isCanChange = false;
         }
 
     }

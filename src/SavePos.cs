@@ -18,7 +18,7 @@ public class SavePos : MonoBehaviour
         // This becomes the position BackForFall sends the player to.
         if(collision.tag == "Player")
         {
-            MonoSingleton<GameManager>.GetInstance().ChanceSavePos(this.transform.position);
+            MonoSingleton<GameManager>.GetInstance().ChangeSavePos(this.transform.position);
         }
     }
 }

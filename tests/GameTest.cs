@@ -64,7 +64,7 @@ public abstract class GameTest : IDisposable
     protected void BecomeJoker()
     {
         Do("wait 0.3");
-        Player.ChanceRage(Player.maxRage);
+        Player.ChangeRage(Player.maxRage);
         Do("click Btn_Joker");
     }
 

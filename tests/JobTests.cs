@@ -120,7 +120,7 @@ public class JobTests : GameTest
         Assert.Equal(1, Player.rage);
         Assert.Equal(0.1f, Host.OnScreen("RageBar").GetComponent<Image>().fillAmount, 3);
         Assert.False(Shown("Btn_Joker"));
-        Player.ChanceRage(9);
+        Player.ChangeRage(9);
         Do("click Btn_Joker");
         Assert.True(Player.isJoker);
         Assert.Equal(Player.jokerSpeed, Player.moveSpeed);

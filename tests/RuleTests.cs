@@ -75,7 +75,7 @@ public class RuleTests : GameTest
         StartGame();
         BecomeJoker();
         Assert.Equal(0, Player.rage);
-        Player.ChanceRage(Player.attackRage);
+        Player.ChangeRage(Player.attackRage);
         Assert.Equal(0, Player.rage);
         Do("wait 9.8");
         Assert.True(Player.isJoker);
