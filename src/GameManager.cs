@@ -77,7 +77,7 @@ public class GameManager : MonoSingleton<GameManager>
     public void SaveRank(string name)
     {
         // Time and score are truncated to int for the leaderboard.
-        SingletonBase<SaveManager>.GetInstance().SavaNewData(name, (int)gameTime, (int)score);
+        SingletonBase<SaveManager>.GetInstance().SaveNewData(name, (int)gameTime, (int)score);
         // This sorts the entries, keeps the top 10 and rewrites the file.
         SingletonBase<SaveManager>.GetInstance().LoadDataToRank();
     }

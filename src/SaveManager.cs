@@ -56,7 +56,7 @@ public class SaveManager : SingletonBase<SaveManager>
 
     }
     //保存成绩
-    public void SavaNewData(string name, int gameTime, int score)
+    public void SaveNewData(string name, int gameTime, int score)
     {
         Datas.Add(new Data(name, gameTime, score));
     }
