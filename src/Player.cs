@@ -52,7 +52,7 @@ public class Player : MonoBehaviour
     [HideInInspector]
     public Joystick joy;
 
-    private Ray2D rigitFootRay;
+    private Ray2D rightFootRay;
     private Ray2D leftFootRay;
 
     private Vector3 leftScale;
@@ -233,16 +233,16 @@ public class Player : MonoBehaviour
     {
         // Two rays sit either side of the foot. Either one hitting ground counts as grounded, so a
         // jump still works from a ledge edge.
-        rigitFootRay.origin = footTrans.position + new Vector3(footRayOffSet, 0, 0);
-        rigitFootRay.direction = Vector3.down;
+        rightFootRay.origin = footTrans.position + new Vector3(footRayOffSet, 0, 0);
+        rightFootRay.direction = Vector3.down;
 
         leftFootRay.origin = footTrans.position - new Vector3(footRayOffSet, 0, 0);
         leftFootRay.direction = Vector3.down;
 
         //绘制射线
-        RaycastHit2D rightHit = Physics2D.Raycast(rigitFootRay.origin, rigitFootRay.direction,
+        RaycastHit2D rightHit = Physics2D.Raycast(rightFootRay.origin, rightFootRay.direction,
             footRayDis, groundLayer);
-        Debug.DrawLine(rigitFootRay.origin, rigitFootRay.origin + rigitFootRay.direction * footRayDis,
+        Debug.DrawLine(rightFootRay.origin, rightFootRay.origin + rightFootRay.direction * footRayDis,
             Color.red);
 
 
