@@ -195,7 +195,7 @@ public class Boss : MonoBehaviour, IBeHurt
             // Stops leaving trails if the boss dies mid-dash.
             if (isDie)
                 yield break;
-            GameObject past = MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("batManDash", this.transform.position);
+            GameObject past = MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("batManDash", this.transform.position);
             past.GetComponent<BatManDash>().Init(transform.localScale.x < 0);
             creatNum--;
             yield return new WaitForSeconds(0.05f);
@@ -221,7 +221,7 @@ public class Boss : MonoBehaviour, IBeHurt
         {
             spawnPos.x = Random.Range(spawnBatMinX, spawnBatMaxX);
             spawnPos.y = Random.Range(spawnBatMinY, spawnBatMaxY);
-            MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("bat", this.transform.position + spawnPos);
+            MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("bat", this.transform.position + spawnPos);
             num--;
             yield return new WaitForSeconds(spawnBatTime);
         }
@@ -233,7 +233,7 @@ public class Boss : MonoBehaviour, IBeHurt
             return;
         // The facing is ±1 from localScale.x, with a slight upward tilt of 0.2.
         Vector3 dir = new Vector3(transform.localScale.x, 0.2f, 0);
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("dart", dartTrans.position).GetComponent<Dart>().
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("dart", dartTrans.position).GetComponent<Dart>().
             Init(dir, dartForce);
         isCanDart = false;
     }
@@ -245,7 +245,7 @@ public class Boss : MonoBehaviour, IBeHurt
         currentHP--;
         //更新血量条
         MonoSingleton<GameManager>.GetInstance().gamePanel.UpdateBossHealthBar();
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("explosion", transform.position);
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("explosion", transform.position);
         // TransitionToState ignores repeated calls once isDie is set, and Bottle stops dealing
         // hits then.
         if (currentHP <= 0)

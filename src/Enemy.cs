@@ -85,7 +85,7 @@ public class Enemy : MonoBehaviour, IReusable,IBeHurt
     public void GetDamage()
     {
         //死亡
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("explosion", transform.position);
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("explosion", transform.position);
         // Kill score is added in OnUnSpawn, not here.
         MonoSingleton<ObjectPool>.GetInstance().ReturnObjectToPool("bat", gameObject);
 

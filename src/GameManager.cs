@@ -67,7 +67,7 @@ public class GameManager : MonoSingleton<GameManager>
     {
         for (int i = 0; i < spawnBatTrans.childCount; i++)
         {
-            MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("bat", spawnBatTrans.GetChild(i).position);
+            MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("bat", spawnBatTrans.GetChild(i).position);
         }
     }
 

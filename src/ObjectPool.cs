@@ -35,7 +35,7 @@ public class ObjectPool : MonoSingleton<ObjectPool>
     /// <summary>
     /// Places and activates an inactive copy, then calls its OnSpawn.
     /// </summary>
-    public GameObject GetObjectFormPool(string poolName, Vector3 position)
+    public GameObject GetObjectFromPool(string poolName, Vector3 position)
     {
         GameObject obj = pools[poolName].Find(o => !o.activeSelf);
         if (obj == null)

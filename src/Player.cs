@@ -415,7 +415,7 @@ public class Player : MonoBehaviour
         if (isJoker && isCanAttack)
         {
             Vector3 force = new Vector3(transform.localScale.x, 0.2f, 0);
-            MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("bottle", AttackTrans.position).
+            MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("bottle", AttackTrans.position).
                 GetComponent<Bottle>().Init(force, attackForce);
             SingletonBase<AudioMgr>.GetInstance().PlaySound("焯！");
 

@@ -43,6 +43,6 @@ public class RepeatSpawnBat : MonoBehaviour
 
     public void Spawn()
     {
-        obj = MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("bat", transform.position);
+        obj = MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("bat", transform.position);
     }
 }

@@ -31,7 +31,7 @@ public abstract class ThrowItem : MonoBehaviour, IReusable
     public void OnUnSpawn()
     {
         // Every projectile leaves an explosion where it is returned to the pool.
-        MonoSingleton<ObjectPool>.GetInstance().GetObjectFormPool("explosion", transform.position);
+        MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("explosion", transform.position);
     }
 
     /// <summary>

@@ -48,7 +48,7 @@ public class RuleTests : GameTest
         Place(source == "dart" ? new Vector3(20, 3) : Boss.transform.position - new Vector3(1.2f, 0.5f));
         if (source == "dart")
         {
-            ObjectPool.GetInstance().GetObjectFormPool("dart", Player.transform.position);
+            ObjectPool.GetInstance().GetObjectFromPool("dart", Player.transform.position);
         }
         Do("wait 0.04");
         Assert.Equal(2, Player.currentHP);
@@ -62,7 +62,7 @@ public class RuleTests : GameTest
         Place(new Vector3(-5, 0.5f));
         BecomeJoker();
         Do("wait 2");
-        ObjectPool.GetInstance().GetObjectFormPool("dart", new Vector3(-3.5f, 0.6f));
+        ObjectPool.GetInstance().GetObjectFromPool("dart", new Vector3(-3.5f, 0.6f));
         Do("key K", "wait 0.2");
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Bottle>());
         Assert.Empty(UnityEngine.Object.FindObjectsOfType<Dart>());
