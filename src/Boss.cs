@@ -144,8 +144,7 @@ public class Boss : MonoBehaviour, IBeHurt
         // The offset is taken from the spawn point, not the current position. A negative
         // patrolMinDis allows targets to the left.
         float dis = Random.Range(patrolMinDis, patrolMaxDis);
-        Vector3 pos = new Vector3(originPos.x + dis, originPos.y,  originPos.z);
-        targetPos = pos;
+        targetPos = new Vector3(originPos.x + dis, originPos.y,  originPos.z);
     }
     /// <summary>
     /// 朝着指定位置移动
@@ -189,15 +188,14 @@ public class Boss : MonoBehaviour, IBeHurt
 
     public IEnumerator DashEffect(int num)
     {
-        int creatNum = num;
-        while(creatNum > 0)
+        while(num > 0)
         {
             // Stops leaving trails if the boss dies mid-dash.
             if (isDie)
                 yield break;
             GameObject past = MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("batManDash", this.transform.position);
             past.GetComponent<BatManDash>().Init(transform.localScale.x < 0);
-            creatNum--;
+            num--;
             yield return new WaitForSeconds(0.05f);
         }
     }
@@ -213,16 +211,15 @@ public class Boss : MonoBehaviour, IBeHurt
 
     public IEnumerator SpawnBat(int spawnNum)
     {
-        int num = spawnNum;
         // Offsets are relative to the boss. With the defaults, six bats appear 0.1 s apart within
         // x -3 to 3 and y up to 2.5.
         Vector3 spawnPos = new Vector3();
-        while(num > 0)
+        while(spawnNum > 0)
         {
             spawnPos.x = Random.Range(spawnBatMinX, spawnBatMaxX);
             spawnPos.y = Random.Range(spawnBatMinY, spawnBatMaxY);
             MonoSingleton<ObjectPool>.GetInstance().GetObjectFromPool("bat", this.transform.position + spawnPos);
-            num--;
+            spawnNum--;
             yield return new WaitForSeconds(spawnBatTime);
         }
     }

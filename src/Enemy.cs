@@ -66,8 +66,7 @@ public class Enemy : MonoBehaviour, IReusable,IBeHurt
         // The target is an x offset from originPos, not from where the bat is now. For example,
         // origin x 5 with a roll of -2 gives target x 3.
         float distance = Random.Range(patrolMinDis, patrolMaxDis);
-        Vector3 target = new Vector3(originPos.x + distance, originPos.y, originPos.z);
-        targetPos = target;
+        targetPos = new Vector3(originPos.x + distance, originPos.y, originPos.z);
         if (targetPos.x > transform.position.x)
         {
             sr.flipX = false;

@@ -57,7 +57,6 @@ public abstract class ThrowItem : MonoBehaviour, IReusable
     {
         if (collision.tag == "ThrowItem")
         {
-            Player player = collision.GetComponent<Player>();
             collision.GetComponent<ThrowItem>().ReturnSelf();
         }
     }
