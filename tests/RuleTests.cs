@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules and branches that the jobs rest on.</summary>
+/// <summary>The rules and branches that play rests on.</summary>
 public class RuleTests : GameTest
 {
     [Fact]

@@ -5,8 +5,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One short test for each job of the game, played through the host's commands.</summary>
-public class JobTests : GameTest
+/// <summary>One short test for each part of the game, played through the host's commands.</summary>
+public class PlayTests : GameTest
 {
     [Fact]
     public void Menu_opens_and_reads_the_leaderboard()
