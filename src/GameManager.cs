@@ -79,7 +79,7 @@ public class GameManager : MonoSingleton<GameManager>
         // Time and score are truncated to int for the leaderboard.
         SingletonBase<SaveManager>.GetInstance().SaveNewData(name, (int)gameTime, (int)score);
         // This sorts the entries, keeps the top 10 and rewrites the file.
-        SingletonBase<SaveManager>.GetInstance().LoadDataToRank();
+        SingletonBase<SaveManager>.GetInstance().SaveDataToFile();
     }
 
     //保存位置

@@ -65,7 +65,7 @@ public class SaveManager : SingletonBase<SaveManager>
     /// Sorting comes before trimming so the 10 highest scores are kept. The whole file is rewritten
     /// on every save.
     /// </summary>
-    public void LoadDataToRank()
+    public void SaveDataToFile()
     {
         SortData();
         StreamWriter writer = new StreamWriter(Application.persistentDataPath + "byJson.json");
